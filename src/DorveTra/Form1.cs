@@ -9,7 +9,6 @@ using System.Net.NetworkInformation;
 using System.Threading;
 using System.Net;
 using System.Net.Sockets;
-using NATUPNPLib;
 using NETCONLib;
 using System.Runtime.InteropServices;
 using Timer = System.Windows.Forms.Timer;
