@@ -11,6 +11,7 @@ using System.Net;
 using System.Net.Sockets;
 using NETCONLib;
 using System.Runtime.InteropServices;
+using System.Configuration;
 using Timer = System.Windows.Forms.Timer;
 
 
@@ -72,7 +73,7 @@ namespace WiFI精灵
             FormMinHeigth = 72;
             FormMinWidth = 72;
 
-            tcpServerListener = new TcpListener(IPAddress.Parse("192.168.137.1"),12233);
+            tcpServerListener = new TcpListener(IPAddress.Parse(ConfigurationManager.AppSettings["ShutDownServerIP"]),12233);
 
         }
 
@@ -620,7 +621,7 @@ namespace WiFI精灵
                 timer_ShutDownServer.Start();
                 MessageBox.Show("远程关机开启成功.\n" +
                                 "需要关机时，请在浏览器中输入:\n" +
-                                "192.168.137.1:12233\n" +
+                                tcpServerListener.LocalEndpoint + "\n" +
                                 "请注意，是英文状态下的冒号.");
             }
             else
