@@ -353,27 +353,33 @@ namespace WiFI精灵
         private void Stop()
         {
             //停止
-            label1.Visible = true;
-            label1.Text = "正在拼命停止WIFI共享..";
+            this.Invoke(new MethodInvoker(delegate
+            {
+                label1.Visible = true;
+                label1.Text = "正在拼命停止WIFI共享..";
+            }));
             String strCmd = "netsh wlan stop hostednetwork";
             String strRet = 获取命令行执行结果(strCmd);
 
-            if (strRet.Contains("已停止承载网络"))
+            this.Invoke(new MethodInvoker(delegate
             {
-                label1.Text = "WIFI共享已停止.";
-                BtnStartState = true;
-                BtnStart.Image = ImageResources.开始;
-                开启远程关机ToolStripMenuItem.Text = "开启远程关机";
-            }
-            else
-            {
-                label1.Text = "请重试.";
-                BtnStartState = false;
-            }
-            label2.Visible = false;
+                if (strRet.Contains("已停止承载网络"))
+                {
+                    label1.Text = "WIFI共享已停止.";
+                    BtnStartState = true;
+                    BtnStart.Image = ImageResources.开始;
+                    开启远程关机ToolStripMenuItem.Text = "开启远程关机";
+                }
+                else
+                {
+                    label1.Text = "请重试.";
+                    BtnStartState = false;
+                }
+                label2.Visible = false;
 
-            BtnStart.Enabled = true;
-            timer_Timer.Stop();
+                BtnStart.Enabled = true;
+                timer_Timer.Stop();
+            }));
         }
 
         private void Start()
@@ -412,26 +418,35 @@ namespace WiFI精灵
 
 
                 EnableInternetConnectionSharing(ConnectionToShareName, SharefForConnectionName);
-                label1.Visible = true;
-                label1.Text = "WIFI共享成功.";
-                BtnStartState = false;
-                BtnStart.Image = ImageResources.停止;
-                timer_ShareState.Enabled = true;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    label1.Visible = true;
+                    label1.Text = "WIFI共享成功.";
+                    BtnStartState = false;
+                    BtnStart.Image = ImageResources.停止;
+                    timer_ShareState.Enabled = true;
+                }));
             }
             else
             {
-                textBox1.Enabled = true;
-                textBox2.Enabled = true;
-                label1.Visible = true;
-                label1.Text = "WIFI共享失败，请重试.";
-                BtnStartState = true;
-                BtnStart.Image = ImageResources.开始;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    textBox1.Enabled = true;
+                    textBox2.Enabled = true;
+                    label1.Visible = true;
+                    label1.Text = "WIFI共享失败，请重试.";
+                    BtnStartState = true;
+                    BtnStart.Image = ImageResources.开始;
+                }));
             }
-            BtnStart.Enabled = true;
+            this.Invoke(new MethodInvoker(delegate
+            {
+                BtnStart.Enabled = true;
 
 
-            timer_Timer.Stop();
-            label2.Visible = false;
+                timer_Timer.Stop();
+                label2.Visible = false;
+            }));
 
         }
 
@@ -581,31 +596,40 @@ namespace WiFI精灵
         {
             if (!是否支持承载())
             {
-                label1.Visible = true ;
-                label1.Text = "很遗憾，您的网卡不支持WiFi共享.";
-                timer_Timer.Stop();
-                this.label2.Visible = false;
-                BtnStart.Enabled = false;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    label1.Visible = true ;
+                    label1.Text = "很遗憾，您的网卡不支持WiFi共享.";
+                    timer_Timer.Stop();
+                    this.label2.Visible = false;
+                    BtnStart.Enabled = false;
+                }));
                 return;
             }
 
-            notifyIcon1.ShowBalloonTip(100);
+            this.Invoke(new MethodInvoker(delegate { notifyIcon1.ShowBalloonTip(100); }));
             BtnStartState = true;
             if (承载网络状态是否已启动())
             {
-                this.textBox1.Text = GetSSID();
-                this.textBox2.Text = "1234567890";
-                this.textBox1.Enabled = false;
-                this.textBox2.Enabled = false;
-                BtnStartState = false;
-                this.BtnStart.Image = ImageResources.停止;
-                label1.Visible = true;
-                label1.Text = "WIFI共享中..";
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    this.textBox1.Text = GetSSID();
+                    this.textBox2.Text = "1234567890";
+                    this.textBox1.Enabled = false;
+                    this.textBox2.Enabled = false;
+                    BtnStartState = false;
+                    this.BtnStart.Image = ImageResources.停止;
+                    label1.Visible = true;
+                    label1.Text = "WIFI共享中..";
+                }));
             }
             else
             {
-                this.textBox1.Text = GetSSID();
-                this.textBox2.Text = "1234567890";
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    this.textBox1.Text = GetSSID();
+                    this.textBox2.Text = "1234567890";
+                }));
             }
             
         }

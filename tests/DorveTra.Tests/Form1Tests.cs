@@ -25,6 +25,7 @@ namespace DorveTra.Tests
         public Form1Tests()
         {
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+            Control.CheckForIllegalCrossThreadCalls = true;
             Environment.SetEnvironmentVariable("HOSTEDNETWORK_UNSUPPORTED", null);
             foreach (string file in new[] { HostedNetworkState, SharingState, ShutdownLog })
                 File.Delete(file);
