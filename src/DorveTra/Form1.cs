@@ -604,6 +604,7 @@ namespace WiFI精灵
                     this.label2.Visible = false;
                     BtnStart.Enabled = false;
                 }));
+                BtnStartState = true;
                 return;
             }
 

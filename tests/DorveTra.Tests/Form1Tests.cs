@@ -136,6 +136,9 @@ namespace DorveTra.Tests
 
             Assert.Equal("很遗憾，您的网卡不支持WiFi共享.", Label1);
             Assert.False(StartButton.Enabled);
+
+            Raise(Field<Timer>("timer_ShareState"), "OnTick", EventArgs.Empty);
+            Assert.Equal("很遗憾，您的网卡不支持WiFi共享.", Label1);
         }
 
         [Fact]
