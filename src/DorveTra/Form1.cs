@@ -457,10 +457,10 @@ namespace WiFI精灵
 
             INetSharingEveryConnectionCollection sharingEveryConnectionCollection =
                 netSharingManager.EnumEveryConnection;
-            foreach (INetConnection var in sharingEveryConnectionCollection)
+            foreach (INetConnection connection in sharingEveryConnectionCollection)
             {
-                INetConnectionProps netConnectionProps = netSharingManager.get_NetConnectionProps(var);
-                INetSharingConfiguration netSharingConfiguration = netSharingManager[var];
+                INetConnectionProps netConnectionProps = netSharingManager.get_NetConnectionProps(connection);
+                INetSharingConfiguration netSharingConfiguration = netSharingManager[connection];
 
                 if (netConnectionProps.Name == connectionToShare)
                 {
@@ -556,33 +556,33 @@ namespace WiFI精灵
             Thread T = new Thread(new ThreadStart(InitThread));
             T.Start();
 
-            int intDate = DateTime.Now.Hour;
-            if (intDate >= 0 && intDate <= 5)
+            int intHour = DateTime.Now.Hour;
+            if (intHour >= 0 && intHour <= 5)
             {
                 label1.Visible = true;
                 label1.Text = "Hello,晚上好！";
             }
-            else if (intDate >= 6 && intDate <= 8)
+            else if (intHour >= 6 && intHour <= 8)
             {
                 label1.Visible = true;
                 label1.Text = "Hello,早上好！";
             }
-            else if (intDate >= 9 && intDate <= 11)
+            else if (intHour >= 9 && intHour <= 11)
             {
                 label1.Visible = true;
                 label1.Text = "Hello,上午好！";
             }
-            else if (intDate >= 12 && intDate <= 12)
+            else if (intHour >= 12 && intHour <= 12)
             {
                 label1.Visible = true;
                 label1.Text = "Hello,中午好！";
             }
-            else if (intDate >= 13 && intDate <= 17)
+            else if (intHour >= 13 && intHour <= 17)
             {
                 label1.Visible = true;
                 label1.Text = "Hello,下午好！";
             }
-            else if (intDate >= 18 && intDate <= 23)
+            else if (intHour >= 18 && intHour <= 23)
             {
                 label1.Visible = true;
                 label1.Text = "Hello,晚上好！";
@@ -638,9 +638,9 @@ namespace WiFI精灵
 
         #endregion
 
-        private void 远程关机(Boolean DoWhat)
+        private void 远程关机(Boolean enable)
         {
-            if (DoWhat)
+            if (enable)
             {
                 tcpServerListener.Start();
                 timer_ShutDownServer.Start();
