@@ -27,7 +27,7 @@ namespace WiFI精灵
         private bool CanFormDrag;
         private int FormMaxHeight;
         private int FormMaxWidth;
-        private int FormMinHeigth;
+        private int FormMinHeight;
         private int FormMinWidth;
         private int TotalTime;
         private bool BtnStartState;
@@ -70,7 +70,7 @@ namespace WiFI精灵
             CanFormDrag = false;//判断窗口是否可以移动的变量
             FormMaxHeight = 171;
             FormMaxWidth = 285;
-            FormMinHeigth = 72;
+            FormMinHeight = 72;
             FormMinWidth = 72;
 
             tcpServerListener = new TcpListener(IPAddress.Parse(ConfigurationManager.AppSettings["ShutDownServerIP"]),12233);
@@ -100,7 +100,7 @@ namespace WiFI精灵
 
         private void Ontimer_FormSmaller(object sender, EventArgs e)
         {
-            if (this.Height > FormMinHeigth)
+            if (this.Height > FormMinHeight)
             {
                 this.Height = this.Height - 12;
             }
@@ -399,7 +399,7 @@ namespace WiFI精灵
             {
                 //设置共享
                 String ConnectionToShareName = null;
-                String SharefForConnectionName = "本地连接* 12";
+                String SharedForConnectionName = "本地连接* 12";
                 for (int i = 0; i < CanShare.Count; i++)
                 {
                     if (CanShare[i].GetIPProperties().GatewayAddresses.Count > 0)
@@ -412,12 +412,12 @@ namespace WiFI精灵
                 {
                     if (CanShare[i].Description.Contains("Microsoft托管网络虚拟适配器"))
                     {
-                        SharefForConnectionName = CanShare[i].Name;
+                        SharedForConnectionName = CanShare[i].Name;
                     }
                 }
 
 
-                EnableInternetConnectionSharing(ConnectionToShareName, SharefForConnectionName);
+                EnableInternetConnectionSharing(ConnectionToShareName, SharedForConnectionName);
                 this.Invoke(new MethodInvoker(delegate
                 {
                     label1.Visible = true;
@@ -527,7 +527,7 @@ namespace WiFI精灵
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
             //改变悬浮窗和右键菜单二位一体的效果
-            if (this.Width > FormMinWidth || this.Height > FormMinHeigth)
+            if (this.Width > FormMinWidth || this.Height > FormMinHeight)
             {
                 详细视图双击悬浮框ToolStripMenuItem.Text = "精简视图";
             }
@@ -548,7 +548,7 @@ namespace WiFI精灵
             InitData();
 
             this.Width = FormMinWidth;
-            this.Height = FormMinHeigth;
+            this.Height = FormMinHeight;
             this.AutoSize = false;
             label2.Visible = false;
             label1.Visible = false;
