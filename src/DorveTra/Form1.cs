@@ -121,7 +121,7 @@ namespace WiFI精灵
         {
             //定时统计程序的运行时间。
             this.TotalTime += 100;
-            float x = (float)TotalTime / (float)1000;
+            float x = (float)TotalTime / 1000;
             label2.Text = "已用时:" + x.ToString() + "秒";
         }
 
@@ -304,10 +304,7 @@ namespace WiFI精灵
             p.StandardInput.WriteLine(strCmd);
             p.StandardInput.WriteLine("exit");
 
-            System.String strRst = null;
-            strRst = p.StandardOutput.ReadToEnd();
-
-            return strRst;
+            return p.StandardOutput.ReadToEnd();
         }
         private String GetSSID()
         {
@@ -385,15 +382,13 @@ namespace WiFI精灵
         private void Start()
         {
             //开始
-            List<NetworkInterface> CanShare = new List<NetworkInterface>();
-
-            CanShare = GetUsingNetworkInterface();
+            List<NetworkInterface> CanShare = GetUsingNetworkInterface();
 
             //调整WiFi共享设置
             String strCmd = String.Format("netsh wlan set hostednetwork mode = allow ssid = \"{0}\" key = \"{1}\"", strSsid.Replace("\"", ""), strPsw.Replace("\"", ""));
             String strRet = 获取命令行执行结果(strCmd);
             //启动wifi共享。
-            strCmd = String.Format("netsh wlan start hostednetwork");
+            strCmd = "netsh wlan start hostednetwork";
             strRet = 获取命令行执行结果(strCmd);
             if(strRet.Contains("已启动承载网络"))
             {
