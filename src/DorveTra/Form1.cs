@@ -605,11 +605,12 @@ namespace WiFI精灵
 
             this.Invoke(new MethodInvoker(delegate { notifyIcon1.ShowBalloonTip(100); }));
             BtnStartState = true;
+            String strSSID = GetSSID();
             if (承载网络状态是否已启动())
             {
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    this.textBox1.Text = GetSSID();
+                    this.textBox1.Text = strSSID;
                     this.textBox2.Text = "1234567890";
                     this.textBox1.Enabled = false;
                     this.textBox2.Enabled = false;
@@ -623,7 +624,7 @@ namespace WiFI精灵
             {
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    this.textBox1.Text = GetSSID();
+                    this.textBox1.Text = strSSID;
                     this.textBox2.Text = "1234567890";
                 }));
             }
