@@ -589,6 +589,7 @@ namespace WiFI精灵
 
         private void InitThread()
         {
+            BtnStartState = true;
             if (!是否支持承载())
             {
                 this.Invoke(new MethodInvoker(delegate
@@ -599,12 +600,10 @@ namespace WiFI精灵
                     this.label2.Visible = false;
                     BtnStart.Enabled = false;
                 }));
-                BtnStartState = true;
                 return;
             }
 
             this.Invoke(new MethodInvoker(delegate { notifyIcon1.ShowBalloonTip(100); }));
-            BtnStartState = true;
             String strSSID = GetSSID();
             if (承载网络状态是否已启动())
             {
